@@ -95,8 +95,8 @@ namespace StowItAway
         private void SandboxSessionSpawnEntity(On.SandboxGameSession.orig_SpawnEntity orig, SandboxGameSession self, ArenaBehaviors.SandboxEditor.PlacedIconData placedIconData)
         {
             // The tile coordinates are computed before orig runs, from the icon's pixel position
-            // at 20 units per tile; e.g. pos (250, 410) gives tile (13, 21), since RoundToInt
-            // rounds 12.5 to the even 12 only when exact, here 250/20 = 12.5 rounds to 12.
+            // at 20 units per tile; e.g. pos (250, 410) gives tile (12, 20), since RoundToInt
+            // rounds a half to the even integer: 250/20 = 12.5 rounds to 12, 410/20 = 20.5 to 20.
             int lastX = Mathf.RoundToInt(placedIconData.pos.x / 20f);
             int lastY = Mathf.RoundToInt(placedIconData.pos.y / 20f);
 
